@@ -1,0 +1,20 @@
+using TMPro;
+using UnityEngine;
+
+public class LibraryPaintingName : MultilanguageText
+{
+    TextMeshProUGUI textMesh;
+
+    protected override void Awake()
+    {
+        base.Awake();
+
+        textMesh = GetComponent<TextMeshProUGUI>();
+    }
+    public override void SetText()
+    {
+        base.SetText();
+
+        textMesh.text = GetComponent<MultilanguageText>().GetPhrase();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ReflectionHints : MonoBehaviour
+{
+	public GameObject target;
+
+	private void Update()
+	{
+		gameObject.SetActive(!target.activeSelf);
+	}
+}

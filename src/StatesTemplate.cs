@@ -1,0 +1,55 @@
+using UnityEngine;
+
+
+public abstract class State<T>
+{
+    public abstract void Enter(T owner);
+
+    public abstract void Execute(T owner);
+
+    public abstract void Exit(T owner);
+}
+
+public class St_Fps : State<GameManager>
+{
+    public override void Enter(GameManager owner)
+    {
+        owner.OnFPSModeEnter();
+    }
+
+    public override void Execute(GameManager owner)
+    {
+        if (FaceManager.Instance.beingUsed==false &&GameManager.Instance.conversationMode == false)
+        {
+            GrottoFunctions.MouseCursor.Instance.cursorImage.enabled = true;
+        }
+        else if(GameManager.Instance.conversationMode == true)
+        {
+            GrottoFunctions.MouseCursor.Instance.cursorImage.enabled = false;
+        }
+    }
+
+
+    public override void Exit(GameManager owner)
+    {
+        owner.OnFPSModeExits();
+    }
+}
+
+public class St_Ritual : State<GameManager>
+{
+    public override void Enter(GameManager owner)
+    {
+        owner.OnRitualModeEnter();
+    }
+
+    public override void Execute(GameManager owner)
+    {
+        owner.OnRitualModeUpdate();
+    }
+
+    public override void Exit(GameManager owner)
+    {
+        owner.OnRitualModeExit();
+    }
+}
