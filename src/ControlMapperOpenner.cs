@@ -13,7 +13,7 @@ public class ControlMapperOpenner : MonoBehaviour
         {
             switch (LanguageManager.Instance.language)
             {
-                case (LANGUAGES.SP):
+                case (LANGUAGES.ES):
 
                     controlMapper.language = spanishData;
 

@@ -1,4 +1,3 @@
-using CIG;
 using UnityEngine;
 
 public class DayLightController : MonoSingleton<DayLightController>

@@ -8,7 +8,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 
 public sealed class ES2_GameObject : ES2Type {
 

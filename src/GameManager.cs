@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour
         Debug.Log("On rest ends");
     }
 
-    public void DoEndRestPhaseCallback(float time)
+    public void DoEndRestPhaseCallback(float time = 0)
     {
         Invoke("DoEndRestPhase", time);
     }

@@ -1,4 +1,3 @@
-using CIG;
 using DG.Tweening;
 using UnityEngine;
 

@@ -7,7 +7,7 @@ public class LenguageBruteForceSetter : MonoBehaviour
 
     void Update()
     {
-        if (LanguageManager.Instance.language == LANGUAGES.SP)
+        if (LanguageManager.Instance.language == LANGUAGES.ES)
         {
             switch (textMesh.text)
             {

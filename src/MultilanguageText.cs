@@ -29,7 +29,7 @@ public class MultilanguageText : MonoBehaviour
         {
             switch (LanguageManager.Instance.language)
             {
-                case LANGUAGES.SP:
+                case LANGUAGES.ES:
 
                     return spanish;
 

@@ -60,7 +60,7 @@ public class QuestionReminderUI : MonoBehaviour
 
                     }
 
-                    if (GlobalInputs.Player.GetButtonUp("reminder"))
+                    if (GlobalInputs.Player.GetButtonUp("Reminder"))
                     {
                         HideReminder();
                     }

@@ -53,3 +53,37 @@ public class St_Ritual : State<GameManager>
         owner.OnRitualModeExit();
     }
 }
+
+public class StateMachine<T>
+{
+    T m_owner;
+    State<T> m_currentState;
+
+    public StateMachine(T owner, State<T> firstState)
+    {
+        m_owner = owner;
+        m_currentState = firstState;
+    }
+
+    public void ChangeState(State<T> newState)
+    {
+        m_currentState.Exit(m_owner);
+        m_currentState = newState;
+        m_currentState.Enter(m_owner);
+    }
+
+    public void DoUpdate()
+    {
+        m_currentState.Execute(m_owner);
+    }
+
+    public bool IsInState(State<T> state)
+    {
+        return m_currentState == state;
+    }
+
+    public State<T> CurrentState()
+    {
+        return m_currentState;
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for Unity's UnityEngine.Audio.AudioMixer and AudioMixerSnapshot (engine audio): the
+// mixer's exposed parameters as a table, and the snapshot it was last told to move to.
+using System.Collections.Generic;
+
+namespace UnityEngine.Audio
+{
+    public class AudioMixer : Object
+    {
+        Dictionary<string, float> m_Parameters = new Dictionary<string, float>();
+
+        public bool SetFloat(string name, float value) { m_Parameters[name] = value; return true; }
+        public bool GetFloat(string name, out float value) { return m_Parameters.TryGetValue(name, out value); }
+
+        // Stand-in only (the engine keeps this internally): the snapshot of the last TransitionTo
+        // and the time it was given to get there.
+        public AudioMixerSnapshot currentSnapshot { get; internal set; }
+        public float currentTransitionTime { get; internal set; }
+    }
+
+    public class AudioMixerSnapshot : Object
+    {
+        [SerializeField] AudioMixer m_AudioMixer;
+
+        // Settable here so a scene built in code can give the snapshot its mixer.
+        public AudioMixer audioMixer { get { return m_AudioMixer; } set { m_AudioMixer = value; } }
+
+        public void TransitionTo(float timeToReach)
+        {
+            if (m_AudioMixer == null) return;
+            m_AudioMixer.currentSnapshot = this;
+            m_AudioMixer.currentTransitionTime = timeToReach;
+        }
+    }
+}
