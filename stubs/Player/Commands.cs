@@ -38,23 +38,31 @@ public static class Commands
                 case "click": Click(Find(arg)); break;
                 case "slide": { int i = arg.LastIndexOf(' '); Find(arg.Substring(0, i)).GetComponent<Slider>().value = Number(arg.Substring(i + 1)); Frame(); break; }
                 case "choose": { int i = arg.LastIndexOf(' '); Find(arg.Substring(0, i)).GetComponent<TMP_Dropdown>().value = (int)Number(arg.Substring(i + 1)); Frame(); break; }
-                case "show": Console.WriteLine(Show(Find(arg))); break;
-                default: Console.WriteLine("Unknown command: " + words[0]); break;
+                case "show": Print(Show(Find(arg))); break;
+                default: Print("Unknown command: " + words[0]); break;
             }
         }
         catch (Exception e) when (e is ArgumentException || e is FormatException || e is NullReferenceException)
         {
-            Console.WriteLine("Can't do '" + line.Trim() + "': " + e.Message);
+            Print("Can't do '" + line.Trim() + "': " + e.Message);
         }
         return !EngineHost.QuitRequested;
     }
 
+    static void Print(string line)
+    {
+        Debug.Output.Flush();
+        Console.WriteLine(line);
+    }
+
     public static GameObject Find(string name)
     {
-        GameObject go = GameObject.Find(name);
+        GameObject go = GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => Path(g).EndsWith("/" + name));
         if (!go) throw new ArgumentException("no active object named " + name);
         return go;
     }
+
+    static string Path(GameObject go) { return (go.transform.parent ? Path(go.transform.parent.gameObject) : "") + "/" + go.name; }
 
     static Transform Body() { return UnityEngine.Object.FindObjectOfType<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().transform; }
 

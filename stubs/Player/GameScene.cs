@@ -23,6 +23,7 @@ static class GameScene
     public static void Build()
     {
         MainMenuScene.Persistent();
+        Managers();
         Obj("Easy Save 3 Manager").Add<ES3AutoSaveMgr>();
         Obj("SaveLoadManager").Add<SaveLoadManager>();
         EventSystem eventSystem = Obj("EventSystem").Add<EventSystem>();
@@ -60,7 +61,6 @@ static class GameScene
         Hud(canvas);
         Pause(canvas, eventSystem);
         Effects();
-        Managers();
     }
 
     // The character's spot, the conversation canvas, the bonfire and the narrative data.
@@ -209,7 +209,7 @@ static class GameScene
         Obj("Distortion").Add<DistortionController>(d =>
         {
             d.filter = Obj("Filter", d.transform).MakeRenderer();
-            d.icon = Obj("Icon", d.transform).Add<SpriteRenderer>();
+            d.icon = Obj("Icon", d.transform).Add<SpriteRenderer>(r => r.sharedMaterial = Mat());
         });
         GodRaysController rays = Obj("GodRays").Add<GodRaysController>();
         rays.dust = Obj("Dust", rays.transform).Add<ParticleSystem>();

@@ -19,29 +19,40 @@ static class MainMenuScene
         eventSystem.gameObject.Add<Rewired.Integration.UnityUI.RewiredStandaloneInputModule>();
 
         Transform canvas = Ui("Canvas", null).Add<CanvasScaler>().transform;
-        MainMenuFunctions menu = Obj("MainMenu").Add<MainMenuFunctions>();
+        MainMenuFunctions menu = null;
         GameObject main = Ui("Main panel", canvas), options = Ui("Options panel", canvas), check = Ui("Check delete", canvas);
         options.SetActive(false);
         check.SetActive(false);
 
-        menu.continueButton = MakeButton("Continue", main.transform, "Continue", "Continuar", menu.OnContinue);
-        menu.newGameButton = MakeButton("New Game", main.transform, "New game", "Nueva partida", menu.OnNewGame);
+        Button continueButton = MakeButton("Continue", main.transform, "Continue", "Continuar", () => menu.OnContinue());
+        Button newGameButton = MakeButton("New Game", main.transform, "New game", "Nueva partida", () => menu.OnNewGame());
         MakeButton("Options", main.transform, "Options", "Opciones", () => { main.SetActive(false); options.SetActive(true); menu.OnOptions(); });
-        MakeButton("Exit", main.transform, "Exit", "Salir", menu.OnExit);
-        menu.language = Ui("Language", main.transform).Add<TMP_Dropdown>();
-        menu.language.options = new List<TMP_Dropdown.OptionData> { new TMP_Dropdown.OptionData("English"), new TMP_Dropdown.OptionData("Español") };
-        menu.language.onValueChanged.AddListener(i => menu.OnLenguageSelected(menu.language));
+        MakeButton("Exit", main.transform, "Exit", "Salir", () => menu.OnExit());
+        TMP_Dropdown language = Ui("Language", main.transform).Add<TMP_Dropdown>();
+        language.options = new List<TMP_Dropdown.OptionData> { new TMP_Dropdown.OptionData("English"), new TMP_Dropdown.OptionData("Español") };
+        language.onValueChanged.AddListener(i => menu.OnLenguageSelected(language));
 
-        menu.SFX = MakeSlider("SFX", options.transform, menu.OnSFXVolumeValueChange);
-        menu.Music = MakeSlider("Music", options.transform, menu.OnMusicVolumeValueChange);
-        menu.Master = MakeSlider("Master", options.transform, menu.OnMasterVolumeValueChange);
-        menu.Mouse = MakeSlider("Mouse", options.transform, menu.OnMouseValueChange);
+        Slider sfx = MakeSlider("SFX", options.transform, s => menu.OnSFXVolumeValueChange(s));
+        Slider music = MakeSlider("Music", options.transform, s => menu.OnMusicVolumeValueChange(s));
+        Slider master = MakeSlider("Master", options.transform, s => menu.OnMasterVolumeValueChange(s));
+        Slider mouse = MakeSlider("Mouse", options.transform, s => menu.OnMouseValueChange(s));
         MakeButton("Back", options.transform, "Back", "Volver", () => { menu.OnBackOptions(); options.SetActive(false); main.SetActive(true); menu.SelectMainMenuButton(); })
             .gameObject.Add<BackButtonClicker>();
 
         Label("Question", check.transform).gameObject.Multilanguage<MenuElement>("Delete the saved game?", "¿Borrar la partida guardada?");
-        menu.yesButton = MakeButton("Yes", check.transform, "Yes", "Sí", menu.OnYes);
+        Button yes = MakeButton("Yes", check.transform, "Yes", "Sí", () => menu.OnYes());
         MakeButton("No", check.transform, "No", "No", () => { check.SetActive(false); main.SetActive(true); menu.OnNo(); menu.SelectMainMenuButton(); });
+
+        // The menu's object comes after the texts it translates, so their Start has run before its own.
+        menu = Obj("MainMenu").Add<MainMenuFunctions>();
+        menu.continueButton = continueButton;
+        menu.newGameButton = newGameButton;
+        menu.language = language;
+        menu.SFX = sfx;
+        menu.Music = music;
+        menu.Master = master;
+        menu.Mouse = mouse;
+        menu.yesButton = yes;
 
         menu.mainPanel = main;
         menu.checkDeleteSave = check;

@@ -10,6 +10,7 @@ public static class Program
         Debug.Output = new RepeatFilter(Console.Out);
         Scenes.Register();
         EngineHost.LoadScene(0);
+        EngineHost.Step(Commands.FrameTime);
         Console.WriteLine("Main menu loaded. Type commands (wait S, press ACTION, look NAME, click NAME, show NAME, quit ...).");
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)

@@ -186,7 +186,7 @@ namespace DG.Tweening
                     {
                         t.active = false;
                         if (DOTween.logBehaviour != LogBehaviour.ErrorsOnly)
-                            Debug.LogWarning("DOTween safe mode: a tween was killed after an error: " + e.Message);
+                            Debug.LogWarning("DOTween safe mode: a tween was killed after an error: " + e);
                     }
                 }
                 if (t.completed) t.active = false;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's UnityEngine.AnimationCurve and Keyframe (engine core math): keys sorted by time,
-// cubic Hermite evaluation with each key's tangents (infinite tangent = step), clamped outside the keys.
+// Stand-in for Unity's UnityEngine.AnimationCurve and Keyframe (engine core math): cubic Hermite keys, infinite tangent = step.
 using System;
 using System.Collections.Generic;
 
@@ -8,10 +7,7 @@ namespace UnityEngine
     public struct Keyframe
     {
         public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
-        }
+        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 
         public float time { get; set; }
         public float value { get; set; }
@@ -25,47 +21,17 @@ namespace UnityEngine
         readonly List<Keyframe> m_Keys = new List<Keyframe>();
 
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get => m_Keys.ToArray();
-            set
+            foreach (var k in keys)
             {
-                m_Keys.Clear();
-                if (value == null) return;
-                foreach (var k in value)
-                {
-                    int i = m_Keys.Count;
-                    while (i > 0 && m_Keys[i - 1].time > k.time) i--;
-                    m_Keys.Insert(i, k);
-                }
+                int i = m_Keys.Count;
+                while (i > 0 && m_Keys[i - 1].time > k.time) i--;
+                m_Keys.Insert(i, k);
             }
         }
-        public int length => m_Keys.Count;
-        public Keyframe this[int index] => m_Keys[index];
 
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-            if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
-            m_Keys.Insert(i, key);
-            return i;
-        }
-        // The new key gets a smooth tangent from its neighbours.
-        public int AddKey(float time, float value)
-        {
-            int i = AddKey(new Keyframe(time, value));
-            if (i < 0) return i;
-            Keyframe prev = m_Keys[Math.Max(0, i - 1)], next = m_Keys[Math.Min(m_Keys.Count - 1, i + 1)];
-            float slope = next.time != prev.time ? (next.value - prev.value) / (next.time - prev.time) : 0f;
-            m_Keys[i] = new Keyframe(time, value, slope, slope);
-            return i;
-        }
-        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
-        public int MoveKey(int index, Keyframe key) { m_Keys.RemoveAt(index); return AddKey(key); }
-
+        // Clamped outside the keys.
         public float Evaluate(float time)
         {
             int n = m_Keys.Count;
@@ -83,17 +49,11 @@ namespace UnityEngine
             return h00 * a.value + h10 * a.outTangent * dt + h01 * b.value + h11 * b.inTangent * dt;
         }
 
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value) => Linear(timeStart, value, timeEnd, value);
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
             float t = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
-        }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
         }
     }
 }
