@@ -135,7 +135,7 @@ namespace UnityEngine
                 return list;
             }
             object obj = Activator.CreateInstance(t, true);
-            if (!t.IsValueType) ApplyDefaults(obj);
+            ApplyDefaults(obj);
             ReadInto(obj, v);
             return obj;
         }
