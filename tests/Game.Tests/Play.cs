@@ -38,4 +38,39 @@ static class Play
         Start();
         Do("click New Game", "wait 3");
     }
+
+    // A new game until the first character has arrived (70 s rest, 10 s torchlight).
+    public static void FirstTurn()
+    {
+        NewGame();
+        Do("wait 82");
+    }
+
+    // Talks to the character through every line until it waits or leaves.
+    public static void Talk(int lines)
+    {
+        Do("go TalkSpot", "look Character", "press Interaction", "wait 5");
+        for (int i = 1; i < lines; i++) Do("press Interaction", "wait 5");
+        Do("press Interaction", "wait 1");
+    }
+
+    public static void ToStars() { Do("go SkySpot", "look Sky", "press Interaction", "wait 2"); }
+
+    // Looks at each star in turn and presses Interaction on it.
+    public static void Link(params string[] stars)
+    {
+        foreach (string star in stars) Do("look " + star, "press Interaction");
+    }
+
+    public static void BackAway() { Do("axis Vertical movement -1", "wait 1", "axis Vertical movement 0"); }
+}
+
+static class FieldSetter
+{
+    // Sets a private field, as the inspector would.
+    public static T Set<T>(this T target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        return target;
+    }
 }
