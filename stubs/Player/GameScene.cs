@@ -314,7 +314,7 @@ static class GameScene
     {
         gm.hallwayLights = new[] { Obj("HallwayLight1", null, new Vector3(0, 3, 25)).Add<Light>(), Obj("HallwayLight2", null, new Vector3(0, 3, 35)).Add<Light>() };
         gm.cloth = Obj("Cloth", null, new Vector3(0, 1, 18));
-        Obj("battle", null, new Vector3(0, 1, 60)).MakeAudio("battle");
+        Obj("battle", null, new Vector3(0, 1, 60)).MakeAudio("battle").Set("m_PlayOnAwake", false).loop = true;
         LampManager lamps = Obj("Lamps").Add<LampManager>();
         lamps.doorLights = new[] { Obj("DoorLamp", lamps.transform).transform };
         lamps.doorPointLights = new[] { Obj("DoorLight", lamps.transform).Add<Light>() };

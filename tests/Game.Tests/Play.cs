@@ -54,6 +54,19 @@ static class Play
         Do("press Interaction", "wait 1");
     }
 
+    // A new game whose rest after turn (turns - 1) has just begun, with events left to play.
+    public static void AtTurn(int turns)
+    {
+        NewGame();
+        var list = NarrativeManager.Instance.currentList;
+        while (list.Count <= turns) list.AddRange(list.ToArray());
+        GameManager.Instance.turnsDone = turns - 1;
+        GameManager.Instance.DoEndRestPhase();
+        Do("wait 11");
+        GameManager.Instance.DoEndTurnPhase();
+        Do("wait 1");
+    }
+
     public static void ToStars() { Do("go SkySpot", "look Sky", "press Interaction", "wait 2"); }
 
     // Looks at each star in turn and presses Interaction on it.
