@@ -27,11 +27,11 @@ public static class Commands
             {
                 case "quit": return false;
                 case "wait": EngineHost.Run(Number(arg), FrameTime); break;
-                case "press": InputFeed.Press(arg); Frame(); break;
+                case "press": InputFeed.Press(arg); Frame(); Frame(); break;
                 case "hold": InputFeed.Hold(arg); Frame(); break;
                 case "release": InputFeed.Release(arg); Frame(); break;
                 case "axis": { int i = arg.LastIndexOf(' '); InputFeed.SetAxis(arg.Substring(0, i), Number(arg.Substring(i + 1))); Frame(); break; }
-                case "key": InputFeed.PressButton(arg); Frame(); break;
+                case "key": InputFeed.PressButton(arg); Frame(); Frame(); break;
                 case "device": InputFeed.Device(arg); break;
                 case "go": Go(Find(arg)); break;
                 case "look": Look(Find(arg)); break;

@@ -162,6 +162,7 @@ static class GameScene
             foreach (float yaw in new[] { 168f, 180f, 192f })
             {
                 GameObject star = Obj("Star" + (index + 1), sky, destiny.position + Quaternion.Euler(-pitch, yaw, 0) * Vector3.forward * 15);
+                star.transform.rotation = Quaternion.Euler(-pitch, yaw, 0);
                 star.Add<SphereCollider>(s => s.radius = 0.6f);
                 Obj("Sprite", star.transform).Add<SpriteRenderer>();
                 star.Add<Star>(s => { s.selectedParticles = Obj("Particles", star.transform).Add<ParticleSystem>(); s.UnselectedColor = Color.gray; }).Set("m_index", index++);
