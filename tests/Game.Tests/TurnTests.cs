@@ -119,6 +119,7 @@ public class TurnTests
         Play.Link("Star1", "Star2", "Star4", "Star4", "Star3", "Star6", "Star9", "Star8", "Star3");
         Assert.Equal(COMBOS.ESPADA, StarsManager.Instance.currentCombo.combo);
         Play.BackAway();
+        Assert.Equal(StarsManager.Instance.EquipedCombo.sprite, GrottoFunctions.MouseCursor.Instance.cursorImage.sprite);
         int before = NarrativeManager.Instance.currentList.Count;
         Play.Talk(2);
         Assert.Equal(3, NarrativeManager.Instance.WarriorBonus);

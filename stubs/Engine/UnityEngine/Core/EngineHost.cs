@@ -139,9 +139,6 @@ namespace UnityEngine
             switch (co.m_wait)
             {
                 case WaitForSeconds _: return Time.time >= co.m_resumeAt;
-                case WaitForSecondsRealtime _: return Time.unscaledTime >= co.m_resumeAt;
-                case WaitUntil w: return w.m_predicate();
-                case WaitWhile w: return !w.m_predicate();
                 case Coroutine c: return c.m_done;
                 default: return true;
             }
@@ -167,7 +164,6 @@ namespace UnityEngine
                 co.m_wait = y;
                 co.m_yieldFrame = Time.frameCount;
                 if (y is WaitForSeconds w) co.m_resumeAt = Time.time + w.m_Seconds;
-                if (y is WaitForSecondsRealtime r) co.m_resumeAt = Time.unscaledTime + r.m_Seconds;
                 return;
             }
         }

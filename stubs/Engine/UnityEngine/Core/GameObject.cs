@@ -42,7 +42,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool isStatic { get; set; }
         public Scene scene { get { return SceneManager.GetActiveScene(); } }
 
         public void SetActive(bool value)
@@ -103,8 +102,6 @@ namespace UnityEngine
             }
             return EngineHost.SceneObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return EngineHost.SceneObjects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.SceneObjects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 
     public class Component : Object
@@ -141,7 +138,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-        public void SendMessage(string methodName) { EngineHost.Send(m_gameObject, methodName, null); }
     }
 
     public class Behaviour : Component
@@ -174,11 +170,6 @@ namespace UnityEngine
     public class YieldInstruction { }
     internal sealed class InvokeEntry { public string name; public float time; public int frame; }
     public sealed class WaitForSeconds : YieldInstruction { internal float m_Seconds; public WaitForSeconds(float seconds) { m_Seconds = seconds; } }
-    public sealed class WaitForSecondsRealtime : YieldInstruction { internal float m_Seconds; public WaitForSecondsRealtime(float time) { m_Seconds = time; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitUntil : YieldInstruction { internal Func<bool> m_predicate; public WaitUntil(Func<bool> predicate) { m_predicate = predicate; } }
-    public sealed class WaitWhile : YieldInstruction { internal Func<bool> m_predicate; public WaitWhile(Func<bool> predicate) { m_predicate = predicate; } }
 
     public class MonoBehaviour : Behaviour
     {
@@ -209,8 +200,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { m_invokes.Add(new InvokeEntry { name = methodName, time = Time.time + time, frame = Time.frameCount }); }
         public void CancelInvoke() { m_invokes.Clear(); }
-        public void CancelInvoke(string methodName) { m_invokes.RemoveAll(i => i.name == methodName); }
-        public bool IsInvoking(string methodName) { return m_invokes.Any(i => i.name == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -7,7 +7,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
     public struct LayerMask
     {
@@ -16,7 +15,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
         public static int NameToLayer(string layerName) { return Array.IndexOf(s_names, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Length ? s_names[layer] : ""; }
         public static int GetMask(params string[] layerNames) { return layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l); }
     }
 
@@ -151,7 +149,6 @@ namespace UnityEngine
         public bool useGravity = true;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public float maxAngularVelocity = 7f;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -188,7 +185,6 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = ~0;
-        public static bool queriesHitTriggers = true;
         static readonly HashSet<(Component, Component)> s_contacts = new HashSet<(Component, Component)>();
         static GameObject s_mouseOver;
 
@@ -212,7 +208,7 @@ namespace UnityEngine
             float best = maxDistance;
             foreach (Collider c in Active<Collider>())
             {
-                if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !queriesHitTriggers)) continue;
+                if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 if (c.Cast(ray, out float d) && d <= best)
                 {
                     best = d;

@@ -80,14 +80,10 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() { return buildIndex >= 0; }
     }
-
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
-        public static int sceneCountInBuildSettings { get { return EngineHost.Scenes.Count; } }
         public static void LoadScene(int sceneBuildIndex) { EngineHost.RequestLoad(sceneBuildIndex); }
         public static void LoadScene(string sceneName)
         {

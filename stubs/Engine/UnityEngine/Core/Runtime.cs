@@ -10,12 +10,9 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float smoothDeltaTime { get { return deltaTime; } }
 
         internal static void Advance(float dt)
         {
@@ -35,23 +32,16 @@ namespace UnityEngine
     public static class Debug
     {
         public static int ErrorCount;
-        public static bool Quiet;
         public static TextWriter Output = Console.Out;
 
-        static void Write(string kind, object message)
-        {
-            if (!Quiet) Output.WriteLine(kind + message);
-        }
+        static void Write(string kind, object message) { Output.WriteLine(kind + message); }
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { ErrorCount++; Output.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { LogError(exception); }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
@@ -68,13 +58,9 @@ namespace UnityEngine
             get { Directory.CreateDirectory(s_persistentDataPath); return s_persistentDataPath; }
             set { s_persistentDataPath = value; }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static event Action quitting;
-        public static void Quit() { EngineHost.QuitRequested = true; quitting?.Invoke(); }
+        public static void Quit() { EngineHost.QuitRequested = true; }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
     }
 

@@ -8,22 +8,26 @@ namespace UnityEngine
         public int height { get; set; }
     }
 
+    // A change of window mode or size takes effect at the end of the frame, as on the desktop player.
     public static class Screen
     {
         const int DisplayWidth = 1920, DisplayHeight = 1080;
-        static Screen() { EngineHost.ResetAll += Reset; }
-        static void Reset() { width = DisplayWidth; height = DisplayHeight; fullScreen = true; }
+        static int s_width = DisplayWidth, s_height = DisplayHeight;
+        static bool s_fullScreen = true, s_appliedFullScreen = true;
+        static Screen() { EngineHost.ResetAll += Reset; EngineHost.FrameEnded += Apply; }
+        static void Reset() { width = s_width = DisplayWidth; height = s_height = DisplayHeight; s_appliedFullScreen = s_fullScreen = true; }
+        static void Apply() { width = s_width; height = s_height; s_appliedFullScreen = s_fullScreen; }
 
         public static int width { get; private set; } = DisplayWidth;
         public static int height { get; private set; } = DisplayHeight;
-        public static bool fullScreen { get; set; } = true;
+        public static bool fullScreen { get { return s_appliedFullScreen; } set { s_fullScreen = value; } }
         public static Resolution currentResolution { get { return new Resolution { width = DisplayWidth, height = DisplayHeight }; } }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
+            s_width = width;
+            s_height = height;
+            s_fullScreen = fullscreen;
         }
     }
 
