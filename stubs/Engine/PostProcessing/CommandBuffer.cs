@@ -15,7 +15,6 @@ namespace UnityEngine.Rendering
         public RenderTargetIdentifier(BuiltinRenderTextureType type) { this.type = type; nameID = 0; }
         public RenderTargetIdentifier(int nameID) { type = BuiltinRenderTextureType.PropertyName; this.nameID = nameID; }
         public static implicit operator RenderTargetIdentifier(BuiltinRenderTextureType type) { return new RenderTargetIdentifier(type); }
-        public override string ToString() { return type == BuiltinRenderTextureType.PropertyName ? "Temp " + nameID : type.ToString(); }
     }
 
     public class CommandBuffer

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine.Rendering.PostProcessing
 {
-    public enum PostProcessEvent { BeforeTransparent, BeforeStack, AfterStack }
+    public enum PostProcessEvent { BeforeTransparent, AfterStack = 2 }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public sealed class PostProcessAttribute : Attribute

@@ -29,11 +29,6 @@ namespace UnityEngine.Rendering.PostProcessing
             return effect;
         }
 
-        public T GetSetting<T>() where T : PostProcessEffectSettings
-        {
-            return TryGetSettings(out T found) ? found : null;
-        }
-
         public bool TryGetSettings<T>(out T outSetting) where T : PostProcessEffectSettings
         {
             foreach (PostProcessEffectSettings s in settings)

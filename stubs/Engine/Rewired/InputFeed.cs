@@ -56,8 +56,6 @@ namespace Rewired
         public static void PressButton(string name) => Pulse(Buttons, name, device);
         public static void SetInputAxis(string name, float value) => SetBase(Axes, name, value, device);
         public static void HoldKey(KeyCode key) => SetBase(Keys, key.ToString(), 1f, KeyboardDevice);
-        public static void ReleaseKey(KeyCode key) => SetBase(Keys, key.ToString(), 0f, KeyboardDevice);
-        public static void SetMousePosition(Vector3 position) => pendingMousePosition = position;
 
         public static void MoveMouse(float dx, float dy)
         {

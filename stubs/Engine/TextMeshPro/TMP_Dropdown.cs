@@ -17,7 +17,7 @@ namespace TMPro
             public OptionData() { }
             public OptionData(string text) { m_Text = text; }
 
-            public string text { get { return m_Text; } set { m_Text = value; } }
+            public string text { get { return m_Text; } }
         }
 
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
@@ -27,7 +27,7 @@ namespace TMPro
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; } }
-        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } }
 
         // The index stays within the options; listeners hear only real changes.
         public int value

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Audio.AudioMixer and AudioMixerSnapshot (engine audio): the
-// mixer's exposed parameters as a table, and the snapshot it was last told to move to.
+// mixer's exposed parameters as a table, and its snapshots.
 using System.Collections.Generic;
 
 namespace UnityEngine.Audio
@@ -10,11 +10,6 @@ namespace UnityEngine.Audio
 
         public bool SetFloat(string name, float value) { m_Parameters[name] = value; return true; }
         public bool GetFloat(string name, out float value) { return m_Parameters.TryGetValue(name, out value); }
-
-        // Stand-in only (the engine keeps this internally): the snapshot of the last TransitionTo
-        // and the time it was given to get there.
-        public AudioMixerSnapshot currentSnapshot { get; internal set; }
-        public float currentTransitionTime { get; internal set; }
     }
 
     public class AudioMixerSnapshot : Object
@@ -22,13 +17,8 @@ namespace UnityEngine.Audio
         [SerializeField] AudioMixer m_AudioMixer;
 
         // Settable here so a scene built in code can give the snapshot its mixer.
-        public AudioMixer audioMixer { get { return m_AudioMixer; } set { m_AudioMixer = value; } }
+        public AudioMixer audioMixer { set { m_AudioMixer = value; } }
 
-        public void TransitionTo(float timeToReach)
-        {
-            if (m_AudioMixer == null) return;
-            m_AudioMixer.currentSnapshot = this;
-            m_AudioMixer.currentTransitionTime = timeToReach;
-        }
+        public void TransitionTo(float timeToReach) { }
     }
 }

@@ -40,15 +40,10 @@ namespace UnityEngine
         float m_Position, m_Since;          // clip seconds played as of unscaled time m_Since
         List<float> m_OneShotEnds = new List<float>();
 
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public float pitch
-        {
-            get { return m_Pitch; }
-            set { m_Position = Played; m_Since = Time.unscaledTime; m_Pitch = value; }
-        }
+        public bool loop { set { m_Loop = value; } }
+        public float pitch { set { m_Position = Played; m_Since = Time.unscaledTime; m_Pitch = value; } }
 
         public bool isPlaying
         {
@@ -65,13 +60,6 @@ namespace UnityEngine
             m_Playing = m_Clip != null;
             m_Position = 0f;
             m_Since = Time.unscaledTime;
-        }
-
-        public void Pause()
-        {
-            if (!isPlaying || !m_Playing) return;
-            m_Position = Played;
-            m_Playing = false;
         }
 
         public void Stop()

@@ -3,7 +3,7 @@
 namespace UnityEngine
 {
     [System.Flags]
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
 
     public sealed class Camera : Behaviour
     {
@@ -29,10 +29,7 @@ namespace UnityEngine
         }
 
         public float depth { get; set; }
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float aspect { get { return m_Aspect >= 0f ? m_Aspect : (float)pixelWidth / pixelHeight; } set { m_Aspect = value; } }
-        public void ResetAspect() { m_Aspect = -1f; }
+        public float aspect { get { return m_Aspect >= 0f ? m_Aspect : (float)pixelWidth / pixelHeight; } }
         public DepthTextureMode depthTextureMode { get { return m_DepthTextureMode; } set { m_DepthTextureMode = value; } }
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }

@@ -31,7 +31,7 @@ namespace UnityEngine
         }
     }
 
-    // Named float (ints too), vector (colours too) and texture values, as the engine stores them.
+    // Named float, colour and texture values, as the engine stores them.
     [Serializable]
     internal sealed class PropertyTable
     {
@@ -39,11 +39,12 @@ namespace UnityEngine
         internal Dictionary<int, Vector4> vectors = new Dictionary<int, Vector4>();
         internal Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
 
-        internal float GetFloat(int id) { return floats.TryGetValue(id, out float v) ? v : 0f; }
-        internal Vector4 GetVector(int id) { return vectors.TryGetValue(id, out Vector4 v) ? v : Vector4.zero; }
-        internal Texture GetTexture(int id) { return textures.TryGetValue(id, out Texture t) ? t : null; }
-        internal bool Has(int id) { return floats.ContainsKey(id) || vectors.ContainsKey(id) || textures.ContainsKey(id); }
-        internal bool IsEmpty { get { return floats.Count == 0 && vectors.Count == 0 && textures.Count == 0; } }
+        internal void SetFloat(string name, float value) { floats[Shader.PropertyToID(name)] = value; }
+        internal float GetFloat(string name) { return floats.TryGetValue(Shader.PropertyToID(name), out float v) ? v : 0f; }
+        internal void SetColor(string name, Color value) { vectors[Shader.PropertyToID(name)] = value; }
+        internal Color GetColor(string name) { return vectors.TryGetValue(Shader.PropertyToID(name), out Vector4 v) ? v : Vector4.zero; }
+        internal void SetTexture(string name, Texture value) { textures[Shader.PropertyToID(name)] = value; }
+        internal Texture GetTexture(string name) { return textures.TryGetValue(Shader.PropertyToID(name), out Texture t) ? t : null; }
         internal void Clear() { floats.Clear(); vectors.Clear(); textures.Clear(); }
         internal void CopyFrom(PropertyTable other)
         {
@@ -68,62 +69,25 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
-        public bool HasProperty(string name) { return m_props.Has(Shader.PropertyToID(name)); }
-        public bool HasProperty(int nameID) { return m_props.Has(nameID); }
-
-        public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
+        public void SetFloat(string name, float value) { m_props.SetFloat(name, value); }
         public void SetFloat(int nameID, float value) { m_props.floats[nameID] = value; }
-        public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
-        public float GetFloat(int nameID) { return m_props.GetFloat(nameID); }
-
-        public void SetInt(string name, int value) { SetFloat(name, value); }
-        public void SetInt(int nameID, int value) { SetFloat(nameID, value); }
-        public int GetInt(string name) { return (int)GetFloat(name); }
-        public int GetInt(int nameID) { return (int)GetFloat(nameID); }
-
-        public void SetColor(string name, Color value) { SetColor(Shader.PropertyToID(name), value); }
-        public void SetColor(int nameID, Color value) { m_props.vectors[nameID] = value; }
-        public Color GetColor(string name) { return GetColor(Shader.PropertyToID(name)); }
-        public Color GetColor(int nameID) { return m_props.GetVector(nameID); }
-
-        public void SetVector(string name, Vector4 value) { SetVector(Shader.PropertyToID(name), value); }
-        public void SetVector(int nameID, Vector4 value) { m_props.vectors[nameID] = value; }
-        public Vector4 GetVector(string name) { return GetVector(Shader.PropertyToID(name)); }
-        public Vector4 GetVector(int nameID) { return m_props.GetVector(nameID); }
-
-        public void SetTexture(string name, Texture value) { SetTexture(Shader.PropertyToID(name), value); }
-        public void SetTexture(int nameID, Texture value) { m_props.textures[nameID] = value; }
-        public Texture GetTexture(string name) { return GetTexture(Shader.PropertyToID(name)); }
-        public Texture GetTexture(int nameID) { return m_props.GetTexture(nameID); }
+        public float GetFloat(string name) { return m_props.GetFloat(name); }
+        public void SetColor(string name, Color value) { m_props.SetColor(name, value); }
+        public Color GetColor(string name) { return m_props.GetColor(name); }
+        public void SetTexture(string name, Texture value) { m_props.SetTexture(name, value); }
+        public Texture GetTexture(string name) { return m_props.GetTexture(name); }
     }
 
     public sealed class MaterialPropertyBlock
     {
         internal PropertyTable m_props = new PropertyTable();
 
-        public bool isEmpty { get { return m_props.IsEmpty; } }
-        public void Clear() { m_props.Clear(); }
-
-        public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
-        public void SetFloat(int nameID, float value) { m_props.floats[nameID] = value; }
-        public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
-        public float GetFloat(int nameID) { return m_props.GetFloat(nameID); }
-
-        public void SetColor(string name, Color value) { SetColor(Shader.PropertyToID(name), value); }
-        public void SetColor(int nameID, Color value) { m_props.vectors[nameID] = value; }
-        public Color GetColor(string name) { return GetColor(Shader.PropertyToID(name)); }
-        public Color GetColor(int nameID) { return m_props.GetVector(nameID); }
-
-        public void SetVector(string name, Vector4 value) { SetVector(Shader.PropertyToID(name), value); }
-        public void SetVector(int nameID, Vector4 value) { m_props.vectors[nameID] = value; }
-        public Vector4 GetVector(string name) { return GetVector(Shader.PropertyToID(name)); }
-        public Vector4 GetVector(int nameID) { return m_props.GetVector(nameID); }
-
-        public void SetTexture(string name, Texture value) { SetTexture(Shader.PropertyToID(name), value); }
-        public void SetTexture(int nameID, Texture value) { m_props.textures[nameID] = value; }
-        public Texture GetTexture(string name) { return GetTexture(Shader.PropertyToID(name)); }
-        public Texture GetTexture(int nameID) { return m_props.GetTexture(nameID); }
+        public void SetFloat(string name, float value) { m_props.SetFloat(name, value); }
+        public float GetFloat(string name) { return m_props.GetFloat(name); }
+        public void SetColor(string name, Color value) { m_props.SetColor(name, value); }
+        public Color GetColor(string name) { return m_props.GetColor(name); }
+        public void SetTexture(string name, Texture value) { m_props.SetTexture(name, value); }
+        public Texture GetTexture(string name) { return m_props.GetTexture(name); }
     }
 }

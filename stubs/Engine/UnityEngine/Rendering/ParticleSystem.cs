@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.ParticleSystem (engine effects): play, pause and stop state
-// (for the system and, by default, its child systems) and the emission module's switch.
+// Stand-in for Unity's UnityEngine.ParticleSystem (engine effects): play and stop (for the system
+// and, by default, its child systems) and the emission module's switch.
 namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
@@ -7,11 +7,7 @@ namespace UnityEngine
         [SerializeField] bool m_EmissionEnabled = true;
         bool m_Playing, m_Paused;
 
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isEmitting { get { return isPlaying && m_EmissionEnabled; } }
-
         public void Play(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) { p.m_Playing = true; p.m_Paused = false; } }
-        public void Pause(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) if (p.m_Playing) { p.m_Playing = false; p.m_Paused = true; } }
         public void Stop(bool withChildren = true) { foreach (ParticleSystem p in Systems(withChildren)) { p.m_Playing = false; p.m_Paused = false; } }
 
         ParticleSystem[] Systems(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
@@ -23,7 +19,7 @@ namespace UnityEngine
         {
             readonly ParticleSystem m_System;
             internal EmissionModule(ParticleSystem system) { m_System = system; }
-            public bool enabled { get { return m_System.m_EmissionEnabled; } set { m_System.m_EmissionEnabled = value; } }
+            public bool enabled { set { m_System.m_EmissionEnabled = value; } }
         }
     }
 }

@@ -29,29 +29,16 @@ namespace UnityEngine
             set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
 
-        // The first use swaps each shared material for a copy that belongs to this renderer alone.
+        // The first use swaps the shared material for a copy that belongs to this renderer alone.
         public Material material
-        {
-            get { return Instanced(0); }
-            set { sharedMaterial = value; }
-        }
-
-        public Material[] materials
         {
             get
             {
-                for (int i = 0; i < m_Materials.Length; i++) Instanced(i);
-                return (Material[])m_Materials.Clone();
+                if (m_Materials.Length == 0) return null;
+                Material m = m_Materials[0];
+                if (m == null || ReferenceEquals(m.m_instanceOwner, this)) return m;
+                return m_Materials[0] = new Material(m) { name = m.name + " (Instance)", m_instanceOwner = this };
             }
-            set { sharedMaterials = value; }
-        }
-
-        Material Instanced(int index)
-        {
-            if (index >= m_Materials.Length) return null;
-            Material m = m_Materials[index];
-            if (m == null || ReferenceEquals(m.m_instanceOwner, this)) return m;
-            return m_Materials[index] = new Material(m) { name = m.name + " (Instance)", m_instanceOwner = this };
         }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties)
@@ -63,7 +50,7 @@ namespace UnityEngine
 
         public void GetPropertyBlock(MaterialPropertyBlock dest)
         {
-            dest.Clear();
+            dest.m_props.Clear();
             if (m_Block != null) dest.m_props.CopyFrom(m_Block);
         }
     }
@@ -77,7 +64,7 @@ namespace UnityEngine
         [SerializeField] Sprite m_Sprite;
         [SerializeField] Color m_Color = Color.white;
 
-        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public Sprite sprite { set { m_Sprite = value; } }
         public Color color { get { return m_Color; } set { m_Color = value; } }
     }
 
@@ -98,12 +85,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetPosition(int index, Vector3 position)
-        {
-            if (index < 0 || index >= m_Positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
-            m_Positions[index] = position;
-        }
-
         public Vector3 GetPosition(int index)
         {
             if (index < 0 || index >= m_Positions.Length) { Debug.LogError("LineRenderer.GetPosition index out of bounds!"); return Vector3.zero; }
@@ -115,10 +96,5 @@ namespace UnityEngine
         {
             Array.Copy(positions, m_Positions, Math.Min(m_Positions.Length, positions.Length));
         }
-
-        public float startWidth { get { return m_StartWidth; } set { m_StartWidth = value; } }
-        public float endWidth { get { return m_EndWidth; } set { m_EndWidth = value; } }
-        public float widthMultiplier { get { return m_WidthMultiplier; } set { m_WidthMultiplier = value; } }
-        public bool useWorldSpace { get { return m_UseWorldSpace; } set { m_UseWorldSpace = value; } }
     }
 }

@@ -3,10 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public interface ICanvasRaycastFilter
-    {
-        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
-    }
+    public interface ICanvasRaycastFilter { }
 
     public sealed class CanvasGroup : Behaviour
     {
@@ -15,8 +12,7 @@ namespace UnityEngine
         [SerializeField] bool m_BlocksRaycasts = true;
 
         public float alpha { get { return m_Alpha; } set { m_Alpha = value; } }
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public bool blocksRaycasts { get { return m_BlocksRaycasts; } set { m_BlocksRaycasts = value; } }
+        public bool interactable { get { return m_Interactable; } }
     }
 
     public static class RectTransformUtility

@@ -6,8 +6,6 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
@@ -26,10 +24,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-
-        public InputButton button { get; set; }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
@@ -56,12 +50,6 @@ namespace UnityEngine.EventSystems
             {
                 s_Systems.RemoveAll(s => s == null);
                 return s_Systems.Count > 0 ? s_Systems[0] : null;
-            }
-            set
-            {
-                if (value == null) return;
-                s_Systems.Remove(value);
-                s_Systems.Insert(0, value);
             }
         }
 

@@ -27,7 +27,7 @@ namespace UnityEngine.UI
         [SerializeField] bool m_PreserveAspect;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
+        public bool preserveAspect { set { m_PreserveAspect = value; } }
     }
 
     public class Text : Graphic

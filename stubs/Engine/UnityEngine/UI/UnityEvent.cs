@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { if (call != null) m_Calls.Add(call); }
         public void RemoveListener(UnityAction call) { m_Calls.RemoveAll(c => c.Equals(call)); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
 
         // Listeners added or removed by a listener take effect from the next Invoke.
         public void Invoke()
@@ -26,8 +25,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { if (call != null) m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.RemoveAll(c => c.Equals(call)); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
 
         public void Invoke(T0 arg0)
         {
