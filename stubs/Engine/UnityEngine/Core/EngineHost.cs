@@ -25,7 +25,7 @@ namespace UnityEngine
         public static bool QuitRequested;
 
         internal static GameObject[] SceneObjects { get { return s_objects.ToArray(); } }
-        public static IReadOnlyList<KeyValuePair<string, Action>> Scenes { get { return s_scenes; } }
+        internal static IReadOnlyList<KeyValuePair<string, Action>> Scenes { get { return s_scenes; } }
 
         public static void RegisterScene(string name, Action build) { s_scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
@@ -260,7 +260,7 @@ namespace UnityEngine
         }
 
         // Calls a script message by name, logging an exception and going on, as the engine does.
-        public static object Call(MonoBehaviour mb, string message, object arg = null)
+        internal static object Call(MonoBehaviour mb, string message, object arg = null)
         {
             MethodInfo m = Find(mb.GetType(), message, arg == null ? 0 : 1) ?? (arg != null ? Find(mb.GetType(), message, 0) : null);
             if (m == null) return null;
