@@ -224,18 +224,21 @@ namespace UnityEngine
         {
             foreach (Rigidbody rb in Active<Rigidbody>().ToList()) rb.Integrate(dt);
             var now = new HashSet<(Component, Component)>();
-            var colliders = Active<Collider>().Where(c => c.enabled).ToList();
-            foreach (Collider a in colliders.Where(c => c.isTrigger))
-                foreach (Collider b in colliders)
-                    if (a != b && !(b.isTrigger && b.GetInstanceID() < a.GetInstanceID()) && a.bounds.Intersects(b.bounds)) now.Add((a, b));
-            var colliders2D = Active<Collider2D>().Where(c => c.enabled).ToList();
-            foreach (Collider2D a in colliders2D.Where(c => c.isTrigger))
-                foreach (Collider2D b in colliders2D)
-                    if (a != b && !(b.isTrigger && b.GetInstanceID() < a.GetInstanceID()) && a.bounds.Intersects(b.bounds)) now.Add((a, b));
+            Overlaps(Active<Collider>().Where(c => c.enabled).ToDictionary(c => c, c => (c.isTrigger, c.bounds)), now);
+            Overlaps(Active<Collider2D>().Where(c => c.enabled).ToDictionary(c => c, c => (c.isTrigger, c.bounds)), now);
             foreach (var pair in s_contacts.ToList())
                 if (!now.Contains(pair)) { s_contacts.Remove(pair); Notify(pair, "Exit"); }
             foreach (var pair in now)
                 Notify(pair, s_contacts.Add(pair) ? "Enter" : "Stay");
+        }
+
+        // Each pair of a trigger and another collider whose bounds overlap, once, bounds taken once a step.
+        static void Overlaps<T>(Dictionary<T, (bool isTrigger, Bounds bounds)> colliders, HashSet<(Component, Component)> now) where T : Component
+        {
+            foreach (var a in colliders.Where(c => c.Value.isTrigger))
+                foreach (var b in colliders)
+                    if (a.Key != b.Key && !(b.Value.isTrigger && b.Key.GetInstanceID() < a.Key.GetInstanceID()) && a.Value.bounds.Intersects(b.Value.bounds))
+                        now.Add((a.Key, b.Key));
         }
 
         static void Notify((Component a, Component b) pair, string phase)
