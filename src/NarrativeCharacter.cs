@@ -268,7 +268,7 @@ public class NarrativeCharacter : MonoBehaviour {
 
 						}
 						else {
-							if (!NarrativeManager.Instance.currentEvent.isNexus && !NarrativeManager.Instance.currentEvent.isFinal) {
+							if (!NarrativeManager.Instance.currentEvent.isFinal) {
 								
 								EndConversationMode ();
 

@@ -159,7 +159,7 @@ public class NarrativeManager : MonoBehaviour {
 
 	public bool AnswerRemaining()
 	{
-		return (internalAnswerIndex+1 < GetCurrentEventAnswer().response.Length);
+		return (!currentEvent.isNexus && internalAnswerIndex+1 < GetCurrentEventAnswer().response.Length);
 	}
 
     void InsertEvent(ScriptableEvent e, int delay) {

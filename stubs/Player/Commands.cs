@@ -2,10 +2,12 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Rewired;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
 
 public static class Commands
@@ -14,6 +16,7 @@ public static class Commands
 
     static void Frame() { EngineHost.Step(FrameTime); }
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static string N(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
 
     // Runs one command; false ends the player.
     public static bool Execute(string line)
@@ -116,9 +119,9 @@ public static class Commands
     {
         string s = go.name + ": active=" + go.activeInHierarchy;
         Graphic g = go.GetComponent<Graphic>();
-        if (g) s += " enabled=" + g.enabled + " alpha=" + g.color.a.ToString("0.00", CultureInfo.InvariantCulture);
+        if (g) s += " enabled=" + g.enabled + " alpha=" + N(g.color.a);
         CanvasGroup cg = go.GetComponent<CanvasGroup>();
-        if (cg) s += " alpha=" + cg.alpha.ToString("0.00", CultureInfo.InvariantCulture);
+        if (cg) s += " alpha=" + N(cg.alpha);
         TMP_Text tmp = go.GetComponent<TMP_Text>();
         if (tmp) s += " text=\"" + tmp.text + "\"";
         Text text = go.GetComponent<Text>();
@@ -126,9 +129,21 @@ public static class Commands
         Selectable sel = go.GetComponent<Selectable>();
         if (sel) s += " interactable=" + sel.interactable;
         Slider slider = go.GetComponent<Slider>();
-        if (slider) s += " value=" + slider.value.ToString("0.00", CultureInfo.InvariantCulture);
+        if (slider) s += " value=" + N(slider.value);
         TMP_Dropdown dd = go.GetComponent<TMP_Dropdown>();
         if (dd) s += " value=" + dd.value + " (" + dd.options[dd.value].text + ")";
+        AudioSource audio = go.GetComponent<AudioSource>();
+        if (audio) s += " clip=" + (audio.clip ? audio.clip.name : "None") + " volume=" + N(audio.volume) + " playing=" + audio.isPlaying;
+        PostProcessVolume volume = go.GetComponent<PostProcessVolume>();
+        if (volume)
+            foreach (PostProcessEffectSettings effect in volume.profile.settings)
+                foreach (FieldInfo field in effect.GetType().GetFields())
+                    if (field.GetValue(effect) is FloatParameter parameter) s += " " + effect.GetType().Name + "." + field.Name + "=" + N(parameter.value);
+        PostProcessLayer layer = go.GetComponent<PostProcessLayer>();
+        if (layer)
+            foreach (PropertySheet sheet in layer.context.command.blits.Select(b => b.sheet).Distinct())
+                foreach (var property in sheet.properties.m_props.floats) s += " " + sheet.shader + "." + Shader.PropertyName(property.Key) + "=" + N(property.Value);
+        if (go.transform is RectTransform rect) s += " pos=(" + N(rect.anchoredPosition.x) + ", " + N(rect.anchoredPosition.y) + ")";
         return s;
     }
 }

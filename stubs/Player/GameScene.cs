@@ -33,7 +33,7 @@ static class GameScene
         Transform bed = Obj("Bed", null, new Vector3(0, 1, 0)).transform;
         GameObject body = Obj("Player", null, bed.position);
         body.tag = "Player";
-        body.Add<CapsuleCollider>();
+        body.Add<CharacterController>();
         FirstPersonController fpc = body.Add<FirstPersonController>();
         GameObject head = Obj("FPSCamera", body.transform);
         head.transform.localPosition = new Vector3(0, 0.6f, 0);
@@ -158,15 +158,15 @@ static class GameScene
 
         Transform sky = Obj("Stars").transform;
         int index = 0;
-        foreach (float pitch in new[] { 20f, 30f, 40f })
-            foreach (float yaw in new[] { 168f, 180f, 192f })
-            {
-                GameObject star = Obj("Star" + (index + 1), sky, destiny.position + Quaternion.Euler(-pitch, yaw, 0) * Vector3.forward * 15);
-                star.transform.rotation = Quaternion.Euler(-pitch, yaw, 0);
-                star.Add<SphereCollider>(s => s.radius = 0.6f);
-                Obj("Sprite", star.transform).Add<SpriteRenderer>();
-                star.Add<Star>(s => { s.selectedParticles = Obj("Particles", star.transform).Add<ParticleSystem>(); s.UnselectedColor = Color.gray; }).Set("m_index", index++);
-            }
+        var places = (from pitch in new[] { 20f, 30f, 40f } from yaw in new[] { 168f, 180f, 192f } select (pitch, yaw)).Append((50f, 180f));
+        foreach (var (pitch, yaw) in places)
+        {
+            GameObject star = Obj("Star" + (index + 1), sky, destiny.position + Quaternion.Euler(-pitch, yaw, 0) * Vector3.forward * 15);
+            star.transform.rotation = Quaternion.Euler(-pitch, yaw, 0);
+            star.Add<SphereCollider>(s => s.radius = 0.6f);
+            Obj("Sprite", star.transform).Add<SpriteRenderer>();
+            star.Add<Star>(s => { s.selectedParticles = Obj("Particles", star.transform).Add<ParticleSystem>(); s.UnselectedColor = Color.gray; }).Set("m_index", index++);
+        }
         GameObject delete = Obj("DeleteStars", sky, destiny.position + Quaternion.Euler(-10, 198, 0) * Vector3.forward * 15);
         delete.Add<SphereCollider>(s => s.radius = 0.6f);
         delete.Add<SpriteRenderer>();
@@ -347,12 +347,15 @@ static class GameScene
         GameObject reminder = Ui("QuestionReminder", hud);
         QuestionReminderUI ui = reminder.Add<QuestionReminderUI>();
         ui.questionReminder = Label("ReminderText", reminder.transform);
-        ui.questionReminder.gameObject.Add<AnimatedUI>();
+        ui.questionReminder.gameObject.Add<AnimatedUI>(SlideIn);
         ui.avatarImage = MakeImage("Avatar", reminder.transform, Color.white);
-        ui.avatarAnimation = ui.avatarImage.gameObject.Add<AnimatedUI>();
+        ui.avatarAnimation = ui.avatarImage.gameObject.Add<AnimatedUI>(SlideIn);
         ui.keyboard = MakeImage("KeyboardPrompt", reminder.transform, Color.white);
         ui.gamepad = MakeImage("GamepadPrompt", reminder.transform, Color.white);
     }
+
+    // An AnimatedUI's Y curve: off screen below at 0, in view at 1.
+    static void SlideIn(AnimatedUI ui) { ui.Set("yPosition", AnimationCurve.Linear(0, -0.5f, 1, 0.1f)).Set("useYAnimation", true); }
 
     // The pause menu, its options and the control mapper.
     static void Pause(Transform hud, EventSystem eventSystem)
@@ -412,7 +415,10 @@ static class GameScene
 
     static void Managers()
     {
-        Obj("Music").MakeAudio("loop_music").gameObject.Add<MusicManager>(m => { m.loopMusic = Art<AudioClip>("loop_music"); m.finalMusic = Art<AudioClip>("final_music"); });
+        AudioSource music = Obj("MusicManager").MakeAudio("loop_music");
+        music.loop = true;
+        music.volume = 0;
+        music.gameObject.Add<MusicManager>(m => { m.loopMusic = Art<AudioClip>("loop_music"); m.finalMusic = Art<AudioClip>("final_music"); });
         Obj("WaterManager").Add<WaterManager>();
         ReflectionProbeManager probes = Obj("ReflectionProbes").Add<ReflectionProbeManager>();
         foreach (string name in new[] { "main", "wall1", "wall2" })

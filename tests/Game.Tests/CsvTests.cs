@@ -15,18 +15,21 @@ public class CsvTests
         Assert.Equal("key", grid[0, 0]);
         Assert.Contains("last", grid[0, grid.GetLength(1) - 1]);
 
-        string cwd = Directory.GetCurrentDirectory();
-        string dir = Path.Combine(Application.persistentDataPath, "project");
-        Directory.CreateDirectory(Path.Combine(dir, "Assets/Resources/csv/EN"));
+        // From the repository's root, whose Assets link leads to src, as the README runs it.
+        string cwd = Directory.GetCurrentDirectory(), root = System.AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        string file = Path.Combine(root, "src/Resources/csv/EN/face_EN.csv"), text = File.ReadAllText(file);
+        File.SetLastWriteTimeUtc(file, new System.DateTime(2000, 1, 1));
         try
         {
-            Directory.SetCurrentDirectory(dir);
-            CSVWriter.WriteCsv("EN/face_EN", new[,] { { "a", "c" }, { "b", "d" } });
+            Directory.SetCurrentDirectory(root);
+            CSVWriter.WriteCsv("EN/face_EN", grid);
             CSVWriter.WriteCsv("EN/missing", new[,] { { "x" } });
         }
         finally { Directory.SetCurrentDirectory(cwd); }
-        Assert.Equal("a;b\nc;d", File.ReadAllText(Path.Combine(dir, "Assets/Resources/csv/EN/face_EN.csv")));
-        Assert.False(File.Exists(Path.Combine(dir, "Assets/Resources/csv/EN/missing.csv")));
+        Assert.Equal(text, File.ReadAllText(file));
+        Assert.True(File.GetLastWriteTimeUtc(file).Year > 2000);
+        Assert.False(File.Exists(Path.Combine(root, "src/Resources/csv/EN/missing.csv")));
     }
 
     [Fact]

@@ -126,6 +126,7 @@ public class EndgameTests
         Play.NewGame();
         var music = MusicManager.Instance.GetComponent<AudioSource>();
         Assert.False(MusicManager.Instance.m_musicOn);
+        Assert.Contains("volume=0.00 playing=True", Play.Show("MusicManager"));
         Play.Do("wait 31");
         Assert.True(MusicManager.Instance.m_musicOn);
         Play.Do("wait 3");
@@ -136,5 +137,7 @@ public class EndgameTests
         Play.Do("wait 1.5");
         Assert.Equal(MusicManager.Instance.finalMusic, music.clip);
         Assert.True(MusicManager.Instance.playingFinal);
+        Assert.Contains("clip=final_music", Play.Show("MusicManager"));
+        Assert.Contains("playing=True", Play.Show("MusicManager"));
     }
 }

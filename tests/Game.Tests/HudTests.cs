@@ -36,9 +36,10 @@ public class HudTests
         Play.NewGame();
         Play.Do("go TalkSpot", "wait 0.2");
         Assert.Contains("enabled=False", Play.Show("TutorialMessage"));
-        Play.Do("go Bed", "wait 0.2", "go TalkSpot", "wait 0.2");
+        Play.Do("go Bed", "wait 82");
+        Assert.NotNull(GameObject.Find("Graphics_WARRIOR(Clone)"));
         Assert.Contains("enabled=False", Play.Show("TutorialMessage"));
-        Play.Do("wait 82", "go Bed", "wait 0.2", "go TalkSpot", "wait 0.2");
+        Play.Do("go TalkSpot", "wait 0.2");
         Assert.Contains("Look at the visitor", Play.Show("TutorialMessage"));
         Play.Talk(3);
         Play.Do("go SkySpot", "wait 0.2");
@@ -71,9 +72,15 @@ public class HudTests
         Assert.Equal(voice.textColor, QuestionReminderUI.Instance.questionReminder.color);
         Assert.Equal(voice.avatar, QuestionReminderUI.Instance.avatarImage.sprite);
         Assert.Equal(1f, QuestionReminderUI.Instance.avatarAnimation.targetTime);
-        Play.Do("release Reminder", "go SkySpot", "wait 0.2");
+        Play.Do("wait 1");
+        Assert.True(ReminderY() > 0);
+        Play.Do("release Reminder", "wait 1");
+        Assert.True(ReminderY() < -250);
+        Play.Do("go SkySpot", "wait 0.2");
         Assert.Equal(0f, QuestionReminderUI.Instance.avatarAnimation.targetTime);
     }
+
+    static float ReminderY() { return ((RectTransform)QuestionReminderUI.Instance.questionReminder.transform).anchoredPosition.y; }
 
     [Fact]
     public void LookingAtAnUnlockedPaintingFadesItsDescriptionIn()

@@ -108,6 +108,9 @@ public class TurnTests
         Play.Link("Star1", "Star2");
         Play.Do("look DeleteStars", "press Interaction");
         Assert.Equal(0, StarsManager.Instance.GetNodeCount());
+
+        Play.Link("Star1", "Star2", "Star3", "Star6", "Star5", "Star4", "Star1", "Star7", "Star8", "Star9", "Star10");
+        Assert.Equal(COMBOS.SANGRE, StarsManager.Instance.currentCombo.combo);
     }
 
     [Fact]
@@ -144,17 +147,28 @@ public class TurnTests
     }
 
     [Fact]
-    public void ANexusAnswersByTheHighestBonusAndTheFinalEventFollowsTheLastOne()
+    public void ANexusWaitsAnswersByTheHighestBonusAndEndsItsTurnAndTheFinalEventFollowsTheLastOne()
     {
         Play.NewGame();
         NarrativeManager narrative = NarrativeManager.Instance;
-        narrative.currentEvent = Resources.Load<ScriptableEvent>("Events/EN/council/council_blue_EN");
+        narrative.currentList[0] = Resources.Load<ScriptableEvent>("Events/EN/council/council_blue_EN");
         narrative.Set("m_townBonus", 5).Set("m_chiefBonus", 2);
-        Assert.Equal(narrative.currentEvent.townNexus, narrative.GetTextFromInterpretation());
+        Play.Do("wait 82");
+        Play.Talk(3);
+        Assert.True(narrative.CharacterWaiting);
+        Play.ToStars();
+        Play.Link("Star1", "Star2", "Star4", "Star1", "Star1", "Star3", "Star6", "Star9", "Star3");
+        Play.BackAway();
+        Play.Do("go TalkSpot", "look Character", "press Interaction", "wait 5");
+        Assert.Contains(narrative.currentEvent.townNexus, Play.Show("ConversationText"));
+        Play.Do("press Interaction", "wait 1");
+        Assert.Equal(1, GameManager.Instance.turnsDone);
+        Assert.False(GameManager.Instance.conversationMode);
+        Assert.Equal(0, Debug.ErrorCount);
         narrative.Set("m_chiefBonus", 9);
         Assert.Equal(narrative.currentEvent.chiefNexus, narrative.GetTextFromInterpretation());
 
-        narrative.currentList.RemoveRange(1, narrative.currentList.Count - 1);
+        narrative.currentList.RemoveRange(2, narrative.currentList.Count - 2);
         GameManager.Instance.DoEndRestPhase();
         Play.Do("wait 11");
         GameManager.Instance.DoEndTurnPhase();
@@ -165,6 +179,26 @@ public class TurnTests
         Play.Do("wait 11");
         Assert.Equal(EVENT_CHARACTERS.CHIEF, GameManager.Instance.currentEvent.character);
         Assert.True(GameManager.Instance.currentEvent.isFinal);
+    }
+
+    // The README's answers: ESPADA for the hunt and the raid, MADRE for every other event.
+    [Fact]
+    public void TheReadmeAnswersLeadOneGameThroughElevenEventsInBothLanguages()
+    {
+        foreach (string language in new[] { "0", "1" })
+        {
+            Play.Start();
+            Play.Do("choose Language " + language, "click New Game", "wait 3");
+            NarrativeManager narrative = NarrativeManager.Instance;
+            for (int turn = 0; turn < narrative.currentList.Count; turn++)
+            {
+                narrative.currentEvent = narrative.currentList[turn];
+                COMBOS combo = narrative.currentEvent.number == 1 || narrative.currentEvent.number == 7 ? COMBOS.ESPADA : COMBOS.MADRE;
+                StarsManager.Instance.currentCombo = StarsManager.Instance.starRules.comboRules.Find(r => r.combo == combo);
+                narrative.GetTextFromInterpretation();
+            }
+            Assert.Equal(11, narrative.currentList.Count);
+        }
     }
 
     [Fact]

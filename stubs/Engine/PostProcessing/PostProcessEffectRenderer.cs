@@ -30,6 +30,7 @@ namespace UnityEngine.Rendering.PostProcessing
 
     public sealed class PropertySheet
     {
+        internal string shader;
         public MaterialPropertyBlock properties { get; } = new MaterialPropertyBlock();
     }
 
@@ -43,7 +44,7 @@ namespace UnityEngine.Rendering.PostProcessing
             if (shader == null)
                 throw new ArgumentException("Invalid shader (null)");
             if (!m_Sheets.TryGetValue(shader.name, out PropertySheet sheet))
-                m_Sheets[shader.name] = sheet = new PropertySheet();
+                m_Sheets[shader.name] = sheet = new PropertySheet { shader = shader.name };
             return sheet;
         }
     }

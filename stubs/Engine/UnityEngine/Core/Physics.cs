@@ -99,6 +99,9 @@ namespace UnityEngine
         }
     }
 
+    // The player's body: a capsule that moves without a Rigidbody and still sets off triggers.
+    public class CharacterController : CapsuleCollider { }
+
     public class Mesh : Object
     {
         public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
@@ -219,13 +222,14 @@ namespace UnityEngine
         }
 
         // Moves the rigidbodies, then sends OnTriggerEnter/Stay/Exit (and the 2D forms) to both sides
-        // of every trigger pair whose bounds overlap.
+        // of every trigger pair whose bounds overlap; a 3D pair only when one side has a Rigidbody or
+        // is a CharacterController, as in the engine.
         internal static void Simulate(float dt)
         {
             foreach (Rigidbody rb in Active<Rigidbody>().ToList()) rb.Integrate(dt);
             var now = new HashSet<(Component, Component)>();
-            Overlaps(Active<Collider>().Where(c => c.enabled).ToDictionary(c => c, c => (c.isTrigger, c.bounds)), now);
-            Overlaps(Active<Collider2D>().Where(c => c.enabled).ToDictionary(c => c, c => (c.isTrigger, c.bounds)), now);
+            Overlaps(Active<Collider>().Where(c => c.enabled).ToDictionary(c => c, c => (c.isTrigger, c.bounds, c is CharacterController || c.attachedRigidbody != null)), now);
+            Overlaps(Active<Collider2D>().Where(c => c.enabled).ToDictionary(c => c, c => (c.isTrigger, c.bounds, true)), now);
             foreach (var pair in s_contacts.ToList())
                 if (!now.Contains(pair)) { s_contacts.Remove(pair); Notify(pair, "Exit"); }
             foreach (var pair in now)
@@ -233,11 +237,11 @@ namespace UnityEngine
         }
 
         // Each pair of a trigger and another collider whose bounds overlap, once, bounds taken once a step.
-        static void Overlaps<T>(Dictionary<T, (bool isTrigger, Bounds bounds)> colliders, HashSet<(Component, Component)> now) where T : Component
+        static void Overlaps<T>(Dictionary<T, (bool isTrigger, Bounds bounds, bool moves)> colliders, HashSet<(Component, Component)> now) where T : Component
         {
             foreach (var a in colliders.Where(c => c.Value.isTrigger))
                 foreach (var b in colliders)
-                    if (a.Key != b.Key && !(b.Value.isTrigger && b.Key.GetInstanceID() < a.Key.GetInstanceID()) && a.Value.bounds.Intersects(b.Value.bounds))
+                    if (a.Key != b.Key && (a.Value.moves || b.Value.moves) && !(b.Value.isTrigger && b.Key.GetInstanceID() < a.Key.GetInstanceID()) && a.Value.bounds.Intersects(b.Value.bounds))
                         now.Add((a.Key, b.Key));
         }
 

@@ -52,7 +52,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string s_persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+        static string s_persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Game");
         public static string persistentDataPath
         {
             get { Directory.CreateDirectory(s_persistentDataPath); return s_persistentDataPath; }

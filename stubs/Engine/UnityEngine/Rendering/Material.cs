@@ -29,6 +29,13 @@ namespace UnityEngine
                 return id;
             }
         }
+
+        internal static string PropertyName(int id)
+        {
+            lock (s_ids)
+                foreach (var p in s_ids) if (p.Value == id) return p.Key;
+            return null;
+        }
     }
 
     // Named float, colour and texture values, as the engine stores them.
