@@ -102,6 +102,7 @@ static class GameScene
         anims.torchlightAnimator = Obj("Torchlight", null, new Vector3(0, 2, 20)).Add<Animator>();
         anims.bonefireAudioSource = bonfire.MakeAudio();
         anims.bonefireLoop = Obj("BonfireLoop", bonfire.transform).MakeAudio("bonfire_loop");
+        anims.bonefireLoop.loop = true;
         anims.bonefireStart = Art<AudioClip>("bonfire_start");
 
         NarrativeManager narrative = Obj("NarrativeManager").Add<NarrativeManager>();

@@ -35,6 +35,7 @@ public class TurnTests
         Assert.True(Commands.Find("Torchlight").GetComponent<Animator>().GetBool("RUN"));
         Play.Do("wait 10");
         Assert.True(Commands.Find("Bonfire").GetComponent<Animator>().GetBool("LIT"));
+        Assert.Contains("volume=1.00 playing=True", Play.Show("BonfireLoop"));
         Assert.NotNull(GameObject.Find("Graphics_WARRIOR(Clone)"));
         Assert.True(CharacterSpawnPoint.Instance.conversationCollider.enabled);
 
