@@ -62,7 +62,7 @@ public class BoneLauncher : MonoBehaviour
 	{
 		for (int i = 0; i < bones.Length; i++)
 		{
-			float angle = (360 / bones.Length) * i;
+			float angle = (360f / bones.Length) * i;
 			float x = Mathf.Cos(angle * Mathf.Deg2Rad);
 			float y = Mathf.Sin(angle * Mathf.Deg2Rad);
 			Vector3 dir = new Vector3(x, y, 0);

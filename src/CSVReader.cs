@@ -45,7 +45,7 @@ public static class CSVReader
             for (int y = 0; y < rows.Length; y++)
             {
                 string[] columns = rows[y].Split(separator);
-                for (int x = 0; x < columns.Length; x++)
+                for (int x = 0; x < columns.Length && x < firstRowColumns.Length; x++)
                 {
                     output[x, y] = columns[x];
                 }              

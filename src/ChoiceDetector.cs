@@ -42,5 +42,6 @@ public class ChoiceDetector : MonoBehaviour
         // Scale runs from 1 up to maxScale as seconds approaches secondsNeeded, and Lerp holds it
         // at maxScale past that point.
         transform.localScale = Vector3.Lerp(Vector3.one, Vector3.one * maxScale, seconds / secondsNeeded);
+        touched = false;
     }
 }

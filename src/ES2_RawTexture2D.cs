@@ -2,6 +2,7 @@
  * Stores a Texture2D as length-prefixed raw pixel bytes, then filter mode, anisotropic level, wrap
  * mode and mip bias, and restores them into a given texture or a new one. Read visits the fields
  * in the order Write emits them, and the leading count byte sets how many fields are read.
+ * The bytes follow the texture's width, height and format, which size the texture they load into.
  */
 using UnityEngine;
 using System;
@@ -12,6 +13,9 @@ public sealed class ES2_RawTexture2D : ES2Type {
 		Texture2D obj = (Texture2D)data;
 		writer.writer.Write((System.Byte)6); // Field count
 		byte[] bytes = obj.GetRawTextureData();
+		writer.writer.Write (obj.width);
+		writer.writer.Write (obj.height);
+		writer.writer.Write ((int)obj.format);
 		writer.writer.Write (bytes.Length);
 		writer.writer.Write (bytes);
 		writer.writer.Write ((int)obj.filterMode);
@@ -40,6 +44,7 @@ public sealed class ES2_RawTexture2D : ES2Type {
 			case 0:
 				// The length written before the bytes tells ReadBytes how many to take; Apply then
 				// uploads the loaded pixels.
+				texture.Resize(reader.reader.ReadInt32(), reader.reader.ReadInt32(), (TextureFormat)reader.reader.ReadInt32(), false);
 				byte[] data = reader.reader.ReadBytes(reader.reader.ReadInt32());
 				texture.LoadRawTextureData(data);
 				texture.Apply ();

@@ -19,7 +19,7 @@ public class GameSettings : MonoBehaviour
 		}
 		else
 		{
-			Destroy(this);
+			Destroy(gameObject);
 		}
 		DontDestroyOnLoad(this);
 	}

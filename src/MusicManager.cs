@@ -109,12 +109,13 @@ public class MusicManager : MonoBehaviour {
 
         float counter = 0f;
         float time = 1f;
+        float startVolume = m_audioSource.volume;
 
         while(counter < time)
         {
             counter += Time.deltaTime;
 
-            m_audioSource.volume = Mathf.Lerp(m_audioSource.volume, 0, Time.deltaTime);
+            m_audioSource.volume = Mathf.Lerp(startVolume, 0, counter / time);
             yield return null;
         }
 

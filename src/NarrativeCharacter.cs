@@ -48,7 +48,7 @@ public class NarrativeCharacter : MonoBehaviour {
 		character = chara;
 
 		if (graphicsPivot.childCount > 0) {
-			Destroy (graphicsPivot.GetChild (0).gameObject);
+			DestroyImmediate (graphicsPivot.GetChild (0).gameObject);
 		}
 
 		Instantiate(prefab,graphicsPivot);

@@ -39,6 +39,10 @@ public class NarrativeView : MonoBehaviour
         BtnAListener = new UnityAction(() => OnBtnA());
         BtnBListener = new UnityAction(() => OnBtnB());
     }
+    public void OnDestroy()
+    {
+        NarrativeManager.Instance.OnEventLoaded -= OnEventLoaded;
+    }
     public void Update()
     {
         switch (state)

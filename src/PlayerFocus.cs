@@ -191,6 +191,11 @@ public class PlayerFocus : MonoBehaviour
                 GrottoFunctions.MouseCursor.Instance.RemoveOverlap(GrottoFunctions.MouseCursor.MOUSE_OVERLAPS.FACE);
             }
         }
+        else
+        {
+            GrottoFunctions.MouseCursor.Instance.RemoveOverlap(GrottoFunctions.MouseCursor.MOUSE_OVERLAPS.NPC);
+            GrottoFunctions.MouseCursor.Instance.RemoveOverlap(GrottoFunctions.MouseCursor.MOUSE_OVERLAPS.FACE);
+        }
     }
 
     /// <summary>

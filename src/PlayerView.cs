@@ -293,6 +293,8 @@ public class PlayerView : MonoBehaviour
             {
                 if (star != currentStar)
                 {
+                    if (currentStar != null)
+                        currentStar.OnRaycastDontHit();
                     currentStar = star;
                     currentStar.OnRaycastHit();
                 }
@@ -306,6 +308,7 @@ public class PlayerView : MonoBehaviour
         {
             if (currentStar != null)
             {
+                currentStar.OnRaycastDontHit();
                 currentStar = null;
             }
         }

@@ -11,8 +11,8 @@ using UnityEngine.Rendering.PostProcessing;
 
 public class PlayerViewRitual : MonoBehaviour
 {
-    private static PlayerView s_instance = null;
-    public static PlayerView Instance { get { return s_instance; } }
+    private static PlayerViewRitual s_instance = null;
+    public static PlayerViewRitual Instance { get { return s_instance; } }
 
     public bool CanDrawStars { get { return m_canDrawStars; } set { m_canDrawStars = value; } }
     [SerializeField] private bool m_canDrawStars = true;
@@ -38,6 +38,7 @@ public class PlayerViewRitual : MonoBehaviour
 
     private void Awake()
     {
+        s_instance = this;
         cam = GetComponent<Camera>();
     }
 

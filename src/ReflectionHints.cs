@@ -6,6 +6,7 @@ public class ReflectionHints : MonoBehaviour
 
 	private void Update()
 	{
-		gameObject.SetActive(!target.activeSelf);
+		foreach (Renderer hint in GetComponentsInChildren<Renderer>())
+			hint.enabled = !target.activeSelf;
 	}
 }

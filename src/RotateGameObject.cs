@@ -21,7 +21,7 @@ public class RotateGameObject : MonoBehaviour
     void FixedUpdate()
     {
         if (local)
-            transform.RotateAroundLocal(transform.up, Time.fixedDeltaTime * rot_speed_x);
+            transform.RotateAroundLocal(Vector3.up, Time.fixedDeltaTime * rot_speed_x * Mathf.Deg2Rad);
         else 
             this.transform.Rotate(Time.fixedDeltaTime * new Vector3(rot_speed_x, rot_speed_y, rot_speed_z));
     }

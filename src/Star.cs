@@ -143,7 +143,7 @@ public class Star : MonoBehaviour
 
         if (Selected)
         {
-            sprite.transform.localScale = Vector3.Lerp(sprite.transform.localScale, (Vector3.one + Mathf.Sin(Time.time * 5f) * Vector3.one * 0.25f), Time.time * 5f);
+            sprite.transform.localScale = Vector3.Lerp(sprite.transform.localScale, (Vector3.one + Mathf.Sin(Time.time * 5f) * Vector3.one * 0.25f), Time.deltaTime * 5f);
             sprite.color = Color.Lerp(sprite.color, Color.white, Time.deltaTime * 3f);
         }
         else

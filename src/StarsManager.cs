@@ -185,6 +185,7 @@ public class StarsManager : MonoBehaviour
 
         foreach (var e in toRemove)
         {
+            instantiatedEdges.Remove(e);
             if (e)
                 Destroy(e.gameObject);
         }
@@ -266,6 +267,7 @@ public class StarsManager : MonoBehaviour
         allNodes = new List<Node>();
         nodesByTransform = new Dictionary<Transform, Node>();
         connectedStars = new List<Transform>();
+        lastNode = null;
     }
 
     public void RemoveLast()

@@ -93,7 +93,7 @@ public class CameraTests
         var free = Add<RotateGameObject>("free");
         free.rot_speed_y = 90;
         var local = Add<RotateGameObject>("local");
-        local.local = true; local.rot_speed_x = 1.5707964f; local.rot_speed_y = 45;
+        local.local = true; local.rot_speed_x = 90; local.rot_speed_y = 45;
         Run(1, .02f);
         R(new Vector3(0, 90, 0), free.transform.rotation);
         R(new Vector3(0, 90, 0), local.transform.rotation);

@@ -30,6 +30,14 @@ public class CsvTests
         Assert.Equal(text, File.ReadAllText(file));
         Assert.True(File.GetLastWriteTimeUtc(file).Year > 2000);
         Assert.False(File.Exists(Path.Combine(root, "src/Resources/csv/EN/missing.csv")));
+
+        string dir = TestEngine.Reset(), resources = Resources.Root;
+        Directory.CreateDirectory(Path.Combine(dir, "csv"));
+        File.WriteAllText(Path.Combine(dir, "csv/wide.csv"), "a;b\nc;d;e");
+        Resources.Root = dir;
+        try { grid = CSVReader.ReadCsv("wide"); }
+        finally { Resources.Root = resources; }
+        Assert.Equal("d", grid[1, 1]);
     }
 
     [Fact]

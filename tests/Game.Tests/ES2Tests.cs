@@ -26,13 +26,14 @@ public class ES2Tests
 
         var stream = new MemoryStream();
         var writer = new ES2Writer(stream);
-        writer.Write(clip); writer.Write(box.gameObject); new ES2_RawTexture2D().Write(tex, writer);
+        writer.Write(clip); writer.Write(box.gameObject); new ES2_RawTexture2D().Write(tex, writer); new ES2_RawTexture2D().Write(tex, writer);
         stream.Position = 0;
         var reader = new ES2Reader(stream);
         AudioClip clip2 = reader.Read<AudioClip>();
         GameObject go2 = reader.Read<GameObject>();
         var tex2 = new Texture2D(2, 1);
         new ES2_RawTexture2D().Read(reader, tex2);
+        var tex3 = (Texture2D)new ES2_RawTexture2D().Read(reader);
         Assert.Equal(stream.Length, stream.Position);
 
         Assert.Equal(("voice", 3, 2, 22050), (clip2.name, clip2.samples, clip2.channels, clip2.frequency));
@@ -45,6 +46,7 @@ public class ES2Tests
         Assert.True(go2.GetComponent<BoxCollider>().isTrigger);
         Assert.Null(go2.GetComponent<Light>());
         Assert.Equal(tex.GetPixels32(), tex2.GetPixels32());
+        Assert.Equal(tex.GetPixels32(), tex3.GetPixels32());
         Assert.Equal((FilterMode.Point, 4, TextureWrapMode.Clamp, .5f), (tex2.filterMode, tex2.anisoLevel, tex2.wrapMode, tex2.mipMapBias));
     }
 }

@@ -167,5 +167,9 @@ public class MiscTests
         Run(.6f);
         V(new Vector3(0, 1, 0), yes.transform.localPosition, .07f);
         Assert.True(yes.GetComponent<BoxCollider>().enabled);
+        yes.Hit(); Step(Frame); Run(1);
+        V(Vector3.one, yes.transform.localScale);
+        yes.Hit();
+        Assert.Equal(1, character.yesState);
     }
 }

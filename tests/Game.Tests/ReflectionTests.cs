@@ -63,14 +63,17 @@ public class ReflectionTests
     }
 
     [Fact]
-    public void ReflectionHintsHideOnceTheTargetIsActive()
+    public void ReflectionHintsHideWhileTheTargetIsActive()
     {
         var hints = Add<ReflectionHints>("hints");
+        var hint = hints.gameObject.AddComponent<MeshRenderer>();
         hints.target = new GameObject("probe");
         hints.target.SetActive(false); Step(Frame);
-        Assert.True(hints.gameObject.activeSelf);
+        Assert.True(hint.enabled);
         hints.target.SetActive(true); Step(Frame);
-        Assert.False(hints.gameObject.activeSelf);
+        Assert.False(hint.enabled);
+        hints.target.SetActive(false); Step(Frame);
+        Assert.True(hint.enabled);
     }
 
     [Fact]

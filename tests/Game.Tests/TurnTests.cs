@@ -28,6 +28,9 @@ public class TurnTests
     public void ATurnBringsTheCharacterAndItsEndSendsItAwayAndSaves()
     {
         Play.NewGame();
+        var old = new GameObject("Old");
+        old.AddComponent<MeshRenderer>();
+        old.transform.SetParent(CharacterSpawnPoint.Instance.characterObject.graphicsPivot);
         Play.Do("wait 69");
         Assert.Null(GameObject.Find("GraphicsPivot"));
         Play.Do("wait 2");
@@ -37,6 +40,7 @@ public class TurnTests
         Assert.True(Commands.Find("Bonfire").GetComponent<Animator>().GetBool("LIT"));
         Assert.Contains("volume=1.00 playing=True", Play.Show("BonfireLoop"));
         Assert.NotNull(GameObject.Find("Graphics_WARRIOR(Clone)"));
+        Assert.Equal("Graphics_WARRIOR(Clone)", CharacterSpawnPoint.Instance.characterObject.characterTransform.name);
         Assert.True(CharacterSpawnPoint.Instance.conversationCollider.enabled);
 
         GameManager.Instance.DoEndTurnPhase();

@@ -6,6 +6,7 @@ namespace UnityEngine
 {
     public enum FilterMode { Point = 0, Bilinear = 1 }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+    public enum TextureFormat { RGBA32 = 4 }
 
     public class Texture : Object
     {
@@ -33,6 +34,17 @@ namespace UnityEngine
 
         public int width { get { return m_Width; } }
         public int height { get { return m_Height; } }
+        public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
+
+        // A new size and format, with pixels undefined until loaded (cleared here).
+        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
+        {
+            m_Width = Math.Max(0, width);
+            m_Height = Math.Max(0, height);
+            m_Pixels = new Color32[m_Width * m_Height];
+            this.format = format;
+            return true;
+        }
 
         public Color GetPixel(int x, int y)
         {
