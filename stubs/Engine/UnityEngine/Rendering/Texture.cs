@@ -25,12 +25,7 @@ namespace UnityEngine
 
         // The blank placeholder for missing art: one opaque white pixel.
         Texture2D() : this(1, 1) { m_Pixels[0] = new Color32(255, 255, 255, 255); }
-        public Texture2D(int width, int height)
-        {
-            m_Width = Math.Max(0, width);
-            m_Height = Math.Max(0, height);
-            m_Pixels = new Color32[m_Width * m_Height];
-        }
+        public Texture2D(int width, int height) { Resize(width, height, TextureFormat.RGBA32, false); }
 
         public int width { get { return m_Width; } }
         public int height { get { return m_Height; } }
