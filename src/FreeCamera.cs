@@ -74,8 +74,7 @@ public class FreeCamera : MonoBehaviour
 
         // Movement follows the camera's facing, so moving forward while looking down also
         // descends.
-        Vector3 _targetLocation = Vector3.zero + _VTranslation * transform.forward + _HTranslation * transform.right       ;
-        transform.position += _targetLocation;
+        transform.position += _VTranslation * transform.forward + _HTranslation * transform.right;
     }
 
     private Quaternion ClampRotationAroundXAxis(Quaternion q)

@@ -93,7 +93,7 @@ public class MusicManager : MonoBehaviour {
         {
             if(playingFinal)
             {
-                m_audioSource.volume =  m_audioSource.volume = Mathf.Lerp(m_audioSource.volume, 0.25f, Time.deltaTime / 3);
+                m_audioSource.volume = Mathf.Lerp(m_audioSource.volume, 0.25f, Time.deltaTime / 3);
             }
         }
     }

@@ -20,8 +20,6 @@ public class NarrativeManager : MonoBehaviour {
     public ScriptableEvent currentEvent;
 	public int m_interpretationValue = 0;
 
-	private ScriptableEvent[] aux;
-
 	public int eventIndex = 0;
 	public int internalTextIndex = 0;
 	public int internalAnswerIndex = 0;
@@ -73,9 +71,7 @@ public class NarrativeManager : MonoBehaviour {
     void Awake () {
 		Instance = this;
 
-		aux = new ScriptableEvent[testList.eventList.Count];
-		testList.eventList.CopyTo (aux);
-		currentList = new List<ScriptableEvent>(aux);
+		currentList = new List<ScriptableEvent>(testList.eventList);
 	}
 
 	ScriptableEvent LoadEvent(ScriptableEvent e)

@@ -208,7 +208,7 @@ public class PlayerView : MonoBehaviour
             for (int i = 0; i < stars.Count; i++)
             {
                 float newPointDistance = Vector3.Distance(point, stars[i].transform.position);
-                Vector3 dir1 = (stars[i].transform.position - currentStar.transform.position).normalized; ;
+                Vector3 dir1 = (stars[i].transform.position - currentStar.transform.position).normalized;
                 Vector3 dir2 = (point - currentStar.transform.position).normalized;
                 float dir = Vector3.Dot(dir1, dir2);
 

@@ -21,12 +21,9 @@ public class ProphecyList : ScriptableObject
 
         prophecies = new List<string>();
 
-        string dummycheck = "";
         for (int i = 1; i < dataStrings.GetLength(1); i++)
         {
-            dummycheck = dataStrings[0, i];
-
-            if (!dummycheck.Contains("last"))
+            if (!dataStrings[0, i].Contains("last"))
             {
                 string prophecyText = dataStrings[1, i];
                 prophecies.Add(prophecyText);

@@ -465,7 +465,7 @@ public class StarsManager : MonoBehaviour
         m_equipedCombo.sprite = sprite;
         if (yes)
         {
-            ((RectTransform)m_equipedCombo.GetComponent<RectTransform>()).localScale = Vector3.one * 0;
+            m_equipedCombo.GetComponent<RectTransform>().localScale = Vector3.zero;
 
             Sequence s = DOTween.Sequence();
             s.Append(m_equipedCombo.GetComponent<Transform>().DOScale(1.25f, 0.3f));

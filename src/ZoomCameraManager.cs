@@ -65,7 +65,7 @@ public class ZoomCameraManager : MonoBehaviour
             {
                 if (counter > 0)
                 {
-                    StartZoom(lerper.currentPos * 1);
+                    StartZoom(lerper.currentPos);
                 }
                 counter = 0;
             }
@@ -103,7 +103,7 @@ public class ZoomCameraManager : MonoBehaviour
             {
                 if (counter > 0)
                 {
-                    StartZoom(lerper.currentPos * 1);
+                    StartZoom(lerper.currentPos);
                 }
                 counter = 0;
                 zoomingOut = false;

@@ -88,7 +88,7 @@ namespace GrottoFunctions
                     if (!lockedSize)
                     {
                         cursorImage.transform.DOScale(0.3f, 0.25f);
-                        cursorImage.transform.DORotate(new Vector3(0, 0, 0), 0.25f);
+                        cursorImage.transform.DORotate(Vector3.zero, 0.25f);
                     }
                 }
                 else
