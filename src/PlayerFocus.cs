@@ -214,23 +214,23 @@ public class PlayerFocus : MonoBehaviour
     /// </summary>
     public void SetTwirlEffect(float value)
     {
-        TwirlFX blur;
-        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out blur))
+        TwirlFX twirl;
+        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out twirl))
         {
             if (FaceManager.Instance.active && !FaceManager.Instance.finalTwirl)
-                blur.TwirlStrength.value = Mathf.Lerp(blur.TwirlStrength.value, value, Time.deltaTime * 4.0f);
+                twirl.TwirlStrength.value = Mathf.Lerp(twirl.TwirlStrength.value, value, Time.deltaTime * 4.0f);
             else if (!FaceManager.Instance.active)
-                blur.TwirlStrength.value = Mathf.Lerp(blur.TwirlStrength.value, 0.0f, Time.deltaTime * 2.0f);
+                twirl.TwirlStrength.value = Mathf.Lerp(twirl.TwirlStrength.value, 0.0f, Time.deltaTime * 2.0f);
         }
     }
 
     public void SetChromaticAberration()
     {
-        ChromaticAberration blur;
-        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out blur))
+        ChromaticAberration chromaticAberration;
+        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out chromaticAberration))
         {
             // Called from Update every frame, so the intensity settles near 0.4.
-            blur.intensity.value = Mathf.Lerp(blur.intensity.value, 0.4f, Time.deltaTime * 2.0f);
+            chromaticAberration.intensity.value = Mathf.Lerp(chromaticAberration.intensity.value, 0.4f, Time.deltaTime * 2.0f);
         }
     }
 
@@ -240,10 +240,10 @@ public class PlayerFocus : MonoBehaviour
     /// </summary>
     public void SetTwirlDisappear(float value)
     {
-        TwirlFX blur;
-        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out blur))
+        TwirlFX twirl;
+        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out twirl))
         {
-            blur.TwirlStrength.value = Mathf.Lerp(blur.TwirlStrength.value, value, Time.deltaTime * 4.0f);
+            twirl.TwirlStrength.value = Mathf.Lerp(twirl.TwirlStrength.value, value, Time.deltaTime * 4.0f);
         }
     }
 
@@ -253,24 +253,24 @@ public class PlayerFocus : MonoBehaviour
     /// </summary>
     public void SetSuctionFX(float value, float time = 1.0f)
     {
-        SuctionFX blur;
-        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out blur))
+        SuctionFX suction;
+        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out suction))
         {
-            DOTween.To(() => blur.SuctionStrength.value, x => blur.SuctionStrength.value = x, value, time);
+            DOTween.To(() => suction.SuctionStrength.value, x => suction.SuctionStrength.value = x, value, time);
         }
     }
 
     public void SetDrunkEffect(float value)
     {
-        DrunkFX blur;
-        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out blur))
+        DrunkFX drunk;
+        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out drunk))
         {
             // While the face is active, the blend follows the distance factor directly, clamped to
             // 0..1. Otherwise it eases toward a full blend of 1.
             if (FaceManager.Instance.active)
-                blur.blend.value = Mathf.Clamp01(value);
+                drunk.blend.value = Mathf.Clamp01(value);
             else
-                blur.blend.value = Mathf.Lerp(blur.blend.value, 1.0f, Time.deltaTime);
+                drunk.blend.value = Mathf.Lerp(drunk.blend.value, 1.0f, Time.deltaTime);
         }
 
     }

@@ -80,10 +80,10 @@ public class PlayerViewRitual : MonoBehaviour
             }
         }
 
-        ChromaticAberration blur;
-        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out blur))
+        ChromaticAberration chromaticAberration;
+        if (FindObjectOfType<PostProcessVolume>().profile.TryGetSettings(out chromaticAberration))
         {
-            blur.intensity.value = Mathf.Lerp(blur.intensity.value, 0.1f, Time.deltaTime * 2.0f);
+            chromaticAberration.intensity.value = Mathf.Lerp(chromaticAberration.intensity.value, 0.1f, Time.deltaTime * 2.0f);
         }
     }
 
