@@ -44,7 +44,7 @@ public class BonesRitualCollider : MonoBehaviour {
             && GameManager.Instance.firstPersonController.transform.eulerAngles.y < 245;
 
         // The look is cancelled while StarsManager reports a combo equipped.
-        m_lookingBonesRitual = m_lookingBonesRitual ? (StarsManager.Instance.isComboEquiped ? false : true) : false;
+        m_lookingBonesRitual = m_lookingBonesRitual && !StarsManager.Instance.isComboEquiped;
 
         // The look test runs for any collider staying in the trigger, but only a Player-tagged
         // collider in the stFps state acts on it.

@@ -26,9 +26,9 @@ public class GE_ToggleFullScreenUI : MonoBehaviour
                 Application.platform == RuntimePlatform.OSXPlayer ||
                 Application.platform == RuntimePlatform.LinuxPlayer ||
                 Application.platform == RuntimePlatform.WebGLPlayer)
-                GetComponent<GE_ToggleFullScreenUI> ().gameObject.SetActive (true);
+                gameObject.SetActive (true);
             else
-                GetComponent<GE_ToggleFullScreenUI> ().gameObject.SetActive (false);
+                gameObject.SetActive (false);
         }
     }
 
